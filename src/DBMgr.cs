@@ -976,8 +976,7 @@ public class DBMgr
 			"profiles/scenarios/" + path);
 		if (history == null)
 		{
-			// This message appends "/countries", but the asset loaded is the path itself.
-			Log.Error("事件文件不存在！！ profiles/scenarios/" + path + "/countries");
+			Log.Error("事件文件不存在！！ profiles/scenarios/" + path);
 		}
 		string json = history.ToString();
 		Dictionary<string, List<HistoryProfile>> srcData =
@@ -1197,8 +1196,8 @@ public class DBMgr
 			template.skillDescBoard = item.skillDescBoard;
 			template.skillCost = uint.Parse(item.skillCost);
 			template.skillResult = uint.Parse(item.skillResult);
-			// In direct mode, skill 70000's result is forced to 5000 whatever the table says.
-			if (GlobalDefine.mode == GameMode.direct && template.typeId == 70000)
+			// In DEBUG_TEST mode, skill 70000's result is forced to 5000 whatever the table says.
+			if (GlobalDefine.mode == GameMode.DEBUG_TEST && template.typeId == 70000)
 			{
 				template.skillResult = 5000;
 			}

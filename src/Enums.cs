@@ -116,3 +116,26 @@ public enum PanelType {
     PanelNewGame,
     PanelLanguage
 }
+public enum TipsType {
+    TipsText,
+    TipsTextWithBtn
+}
+public enum SceneType {
+    SceneLogin,
+    SceneGame
+}
+namespace ENUMS {
+    /// <summary>
+    /// The country stats that features change, as CountryModel saves them.
+    /// </summary>
+    public enum FeatureType {
+        Resistance,
+        MaxStability,
+        StabilityDamage,
+        AttentionRecovery,
+        MaxAttentionPlus,
+        MinAttentionPlus,
+        CounterPlus,
+        SkillSeriesPlus
+    }
+}

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using DG.Tweening;
-using Debug = Log.Debug;
 
 public class PanelBuy : PanelBase {
     //ui
@@ -234,7 +233,7 @@ public class PanelBuy : PanelBase {
     {
         IAPMgr.instance.IAPEvent -= OnIAPSuccess;
         
-        Debug.Invoke("OnIAPSuccess sceneId = " + SceneLogin.instance.scenceID);
+        Log.Debug("OnIAPSuccess sceneId = " + SceneLogin.instance.scenceID);
         if (SceneLogin.instance.scenceID != 0)
         {
             ShowSuccess();

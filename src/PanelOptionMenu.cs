@@ -207,7 +207,7 @@ public class PanelOptionMenu : PanelBase
             TipsTextWithBtn purchaseTips = (TipsMgr.Instance.tips[TipsType.TipsTextWithBtn]) as TipsTextWithBtn;
             purchaseTips.OnConfirm += RestorePurchases;
         }
-        else if (click.name == "ResetData" && GlobalDefine.mode == GlobalDefine.MODE.Test)
+        else if (click.name == "ResetData" && GlobalDefine.mode == GameMode.DEBUG_TEST)
         {
             TipsMgr.Instance.ShowTips(TipsType.TipsTextWithBtn, DBMgr.instance.GetStrByName("CODE_MENU_RESET_TITLE"), DBMgr.instance.GetStrByName("CODE_MENU_RESET"));
             TipsTextWithBtn tips = (TipsMgr.Instance.tips[TipsType.TipsTextWithBtn]) as TipsTextWithBtn;

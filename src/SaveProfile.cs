@@ -139,3 +139,49 @@ public struct SaveOverviewTemplate {
 	public int                            leftTime;
 	public int                            maxTime;
 }
+
+/// <summary>
+/// The whole of save.dat.
+/// </summary>
+public struct SaveProfile {
+	public SaveGameProfile                      gameData;
+	public SavePlayerProfile                    playerData;
+	public List<SaveCountryProfile>             countryData;
+	public SaveHistoryProfile                   historyData;
+}
+
+/// <summary>
+/// progress maps the game time a country was destroyed to its typeId.
+/// </summary>
+public struct SavePlayerProfile {
+	public string                               gold;
+	public string                               actionPoint;
+	public string                               counter;
+	public string                               stability;
+	public string                               goldProduce;
+	public Dictionary<string, string>           progress;
+	public List<SaveBuildingProfile>            buildingList;
+}
+
+public struct SaveSkillProfile {
+	public string                           typeId;
+	public string                           isEnabled;
+	public string                           cdFinishTime;
+	public string                           isCd;
+}
+
+/// <summary>
+/// The whole of user.dat; adsDate is the DateTime's own ToString.
+/// </summary>
+public struct SaveUserProfile {
+	public string                               cash;
+	public Dictionary<string, string>           scenarioScores;
+	public List<string>                         unlockBuildings;
+	public List<string>                         unlockScenarios;
+	public Dictionary<string, string>           scenarioComplete;
+	public string                               isNewUser;
+	public string                               isFacebookShared;
+	public string                               isTwitterShared;
+	public string                               leftAds;
+	public string                               adsDate;
+}

@@ -1,0 +1,16 @@
+/// <summary>
+/// The game's log, written through Unity's Debug.
+/// </summary>
+public static class Log {
+    public static void Debug(string msg) {
+        UnityEngine.Debug.Log(msg);
+    }
+
+    public static void Warning(string msg) {
+        UnityEngine.Debug.LogWarning(msg);
+    }
+
+    public static void Error(string msg) {
+        UnityEngine.Debug.LogError(msg);
+    }
+}
