@@ -32,8 +32,9 @@ public class SceneLogin : SceneBase {
             GameObject button = PoolMgr.instance.CreateGameObject("NewUI/Common/BuildingElement", false);
             button.name = "Building" + id;
             button.transform.parent = skinTransform.Find("Buildings");
-            button.GetComponent<UISprite>().spriteName = building.icon + (IsLocked(id) ? "_unlock" : "");
-            if (IsLocked(id)) {
+            bool locked = IsLocked(id);
+            button.GetComponent<UISprite>().spriteName = building.icon + (locked ? "_unlock" : "");
+            if (locked) {
                 noUnilock.Add(building);
             }
         }

@@ -25,6 +25,13 @@ public class TipsBase : UIBase {
         Init();
     }
 
+    // TipsMgr shows a hidden tip again through OnInit: it keeps the skin it has.
+    protected override void OnInitSkin() {
+        if (skin == null) {
+            base.OnInitSkin();
+        }
+    }
+
     /// <summary>
     /// Closing goes through TipsMgr by type. CloseImmediate destroys the tip rather than hiding it.
     /// </summary>

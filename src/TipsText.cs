@@ -7,10 +7,7 @@ public class TipsText : TipsBase {
     protected override void OnInitSkin() {
         SetMainSkinPath("NewUI/Common/TipsText");
         _type = TipsType.TipsText;
-        // A tip shown again keeps the skin it has.
-        if (skin == null) {
-            base.OnInitSkin();
-        }
+        base.OnInitSkin();
     }
 
     protected override void OnInitDone() {

@@ -11,10 +11,7 @@ public class TipsTextWithBtn : TipsBase {
     protected override void OnInitSkin() {
         SetMainSkinPath("NewUI/Common/TipsTextWithBtn");
         _type = TipsType.TipsTextWithBtn;
-        // A tip shown again keeps the skin it has.
-        if (skin == null) {
-            base.OnInitSkin();
-        }
+        base.OnInitSkin();
     }
 
     protected override void OnInitDone() {

@@ -22,9 +22,8 @@ namespace UnityEngine
         public static void Destroy(Object obj)
         {
             GameObject go = obj as GameObject;
-            go.transform.parent = null;
-            Engine.roots.Remove(go);
             go.Kill();
+            go.transform.parent = null;
         }
     }
 
