@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using LitJson;
@@ -192,10 +193,9 @@ public class DBMgr
 			string jsonStr = sr.ReadToEnd();
 			if (jsonStr != string.Empty)
 			{
-				// The reader is closed only after parsing. If ToObject throws on malformed JSON,
-				// the handle stays open until it is collected.
-				SaveUserProfile usd = JsonMapper.ToObject<SaveUserProfile>(jsonStr);
+				// The reader is closed before parsing, so malformed JSON leaves no handle open.
 				sr.Close();
+				SaveUserProfile usd = JsonMapper.ToObject<SaveUserProfile>(jsonStr);
 				Log.Debug("读取用户数据");
 				UserModel userData = new UserModel(usd);
 				return userData;
@@ -247,8 +247,8 @@ public class DBMgr
 			{
 				// A config saved by an older build is read back as-is. Its version field is then
 				// replaced by InitDB.
-				SaveGameConfigProfile usd = JsonMapper.ToObject<SaveGameConfigProfile>(jsonStr);
 				sr.Close();
+				SaveGameConfigProfile usd = JsonMapper.ToObject<SaveGameConfigProfile>(jsonStr);
 				Log.Debug("读取游戏设置数据");
 				GameConfigModel gameConfig = new GameConfigModel(usd);
 
@@ -669,14 +669,14 @@ public class DBMgr
 			template.goldProduce = new List<float>();
 			// The three entries follow the difficulty order easy, normal, hard, so they can be
 			// indexed by level 0 to 2.
-			template.goldProduce.Add(float.Parse(item.goldEasy));
-			template.goldProduce.Add(float.Parse(item.goldNormal));
-			template.goldProduce.Add(float.Parse(item.goldHard));
+			template.goldProduce.Add(float.Parse(item.goldEasy, CultureInfo.InvariantCulture));
+			template.goldProduce.Add(float.Parse(item.goldNormal, CultureInfo.InvariantCulture));
+			template.goldProduce.Add(float.Parse(item.goldHard, CultureInfo.InvariantCulture));
 			Log.Debug("剧本  " + item.typeId + " 转换初始金币");
 			template.initGold = new List<float>();
-			template.initGold.Add(float.Parse(item.startGoldeasy));
-			template.initGold.Add(float.Parse(item.startGoldnormal));
-			template.initGold.Add(float.Parse(item.startGoldhard));
+			template.initGold.Add(float.Parse(item.startGoldeasy, CultureInfo.InvariantCulture));
+			template.initGold.Add(float.Parse(item.startGoldnormal, CultureInfo.InvariantCulture));
+			template.initGold.Add(float.Parse(item.startGoldhard, CultureInfo.InvariantCulture));
 
 			Log.Debug("剧本  " + item.typeId + " 转换开始年代");
 			// Dates use the form year.month.day, for example "1914.7.28" gives {1914,7,28}. With
@@ -711,18 +711,18 @@ public class DBMgr
 
 
 			Log.Debug("剧本  " + item.typeId + " 转换相机高度");
-			template.cameraHeight = float.Parse(item.cameraHeight);
+			template.cameraHeight = float.Parse(item.cameraHeight, CultureInfo.InvariantCulture);
 			Log.Debug("剧本  " + item.typeId + " 转换地图缩进");
-			template.cameraZoomLevel = float.Parse(item.cameraZoomLevel);
+			template.cameraZoomLevel = float.Parse(item.cameraZoomLevel, CultureInfo.InvariantCulture);
 			Log.Debug("剧本  " + item.typeId + " 转换相机中心位置");
-			template.cameraCenterPos = new Vector2(float.Parse(item.cameraCenterPosX),
-				float.Parse(item.cameraCenterPosY));
+			template.cameraCenterPos = new Vector2(float.Parse(item.cameraCenterPosX, CultureInfo.InvariantCulture),
+				float.Parse(item.cameraCenterPosY, CultureInfo.InvariantCulture));
 			Log.Debug("剧本  " + item.typeId + " 转换相机最小边界");
-			template.cameraMinPos = new Vector2(float.Parse(item.cameraMinPosX),
-				float.Parse(item.cameraMinPosY));
+			template.cameraMinPos = new Vector2(float.Parse(item.cameraMinPosX, CultureInfo.InvariantCulture),
+				float.Parse(item.cameraMinPosY, CultureInfo.InvariantCulture));
 			Log.Debug("剧本  " + item.typeId + " 转换相机最大边界");
-			template.cameraMaxPos = new Vector2(float.Parse(item.cameraMaxPosX),
-				float.Parse(item.cameraMaxPosY));
+			template.cameraMaxPos = new Vector2(float.Parse(item.cameraMaxPosX, CultureInfo.InvariantCulture),
+				float.Parse(item.cameraMaxPosY, CultureInfo.InvariantCulture));
 
 			scenarioModel.mScenarioTemplate = template;
 
@@ -865,14 +865,14 @@ public class DBMgr
 
 			// 同盟紧密度
 			template.allyConnect = new List<float>();
-			template.allyConnect.Add(float.Parse(item.allyConnect1));
-			template.allyConnect.Add(float.Parse(item.allyConnect2));
-			template.allyConnect.Add(float.Parse(item.allyConnect3));
+			template.allyConnect.Add(float.Parse(item.allyConnect1, CultureInfo.InvariantCulture));
+			template.allyConnect.Add(float.Parse(item.allyConnect2, CultureInfo.InvariantCulture));
+			template.allyConnect.Add(float.Parse(item.allyConnect3, CultureInfo.InvariantCulture));
 
 			template.allyAttention = new List<float>();
-			template.allyAttention.Add(float.Parse(item.allyAttention1));
-			template.allyAttention.Add(float.Parse(item.allyAttention2));
-			template.allyAttention.Add(float.Parse(item.allyAttention3));
+			template.allyAttention.Add(float.Parse(item.allyAttention1, CultureInfo.InvariantCulture));
+			template.allyAttention.Add(float.Parse(item.allyAttention2, CultureInfo.InvariantCulture));
+			template.allyAttention.Add(float.Parse(item.allyAttention3, CultureInfo.InvariantCulture));
 
 			// 摧毁特殊事件
 			template.destroyHistory = new List<uint>();
@@ -881,29 +881,29 @@ public class DBMgr
 			template.destroyHistory.Add(uint.Parse(item.eventDestroyID3));
 
 			template.attentionFade = new List<float>();
-			template.attentionFade.Add(float.Parse(item.attentionFade1));
-			template.attentionFade.Add(float.Parse(item.attentionFade2));
-			template.attentionFade.Add(float.Parse(item.attentionFade3));
+			template.attentionFade.Add(float.Parse(item.attentionFade1, CultureInfo.InvariantCulture));
+			template.attentionFade.Add(float.Parse(item.attentionFade2, CultureInfo.InvariantCulture));
+			template.attentionFade.Add(float.Parse(item.attentionFade3, CultureInfo.InvariantCulture));
 
 			template.completeRecovery = new List<float>();
-			template.completeRecovery.Add(float.Parse(item.completeRecovery1));
-			template.completeRecovery.Add(float.Parse(item.completeRecovery2));
-			template.completeRecovery.Add(float.Parse(item.completeRecovery3));
+			template.completeRecovery.Add(float.Parse(item.completeRecovery1, CultureInfo.InvariantCulture));
+			template.completeRecovery.Add(float.Parse(item.completeRecovery2, CultureInfo.InvariantCulture));
+			template.completeRecovery.Add(float.Parse(item.completeRecovery3, CultureInfo.InvariantCulture));
 
 			template.maxComplete = new List<float>();
-			template.maxComplete.Add(float.Parse(item.complete1));
-			template.maxComplete.Add(float.Parse(item.complete2));
-			template.maxComplete.Add(float.Parse(item.complete3));
+			template.maxComplete.Add(float.Parse(item.complete1, CultureInfo.InvariantCulture));
+			template.maxComplete.Add(float.Parse(item.complete2, CultureInfo.InvariantCulture));
+			template.maxComplete.Add(float.Parse(item.complete3, CultureInfo.InvariantCulture));
 
 			template.maxAttention = new List<float>();
-			template.maxAttention.Add(float.Parse(item.attention1));
-			template.maxAttention.Add(float.Parse(item.attention2));
-			template.maxAttention.Add(float.Parse(item.attention3));
+			template.maxAttention.Add(float.Parse(item.attention1, CultureInfo.InvariantCulture));
+			template.maxAttention.Add(float.Parse(item.attention2, CultureInfo.InvariantCulture));
+			template.maxAttention.Add(float.Parse(item.attention3, CultureInfo.InvariantCulture));
 
 			template.counter = new List<float>();
-			template.counter.Add(float.Parse(item.counter1));
-			template.counter.Add(float.Parse(item.counter2));
-			template.counter.Add(float.Parse(item.counter3));
+			template.counter.Add(float.Parse(item.counter1, CultureInfo.InvariantCulture));
+			template.counter.Add(float.Parse(item.counter2, CultureInfo.InvariantCulture));
+			template.counter.Add(float.Parse(item.counter3, CultureInfo.InvariantCulture));
 
 			template.kingDesc = new List<string>();
 			template.kingDesc.Add(item.kingDesc1);
@@ -1020,8 +1020,8 @@ public class DBMgr
 			}
 			template.triggerEra = uint.Parse(item.triggerEra);
 			template.duration = uint.Parse(item.duration);
-			template.cd = float.Parse(item.cd);
-			template.rollCd = float.Parse(item.rollCd);
+			template.cd = float.Parse(item.cd, CultureInfo.InvariantCulture);
+			template.rollCd = float.Parse(item.rollCd, CultureInfo.InvariantCulture);
 			template.icon = item.icon;
 			template.tittle = item.tittle;
 			template.mailDesc = item.mailDesc;

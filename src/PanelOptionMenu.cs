@@ -142,8 +142,6 @@ public class PanelOptionMenu : PanelBase
         else if (lan == "cn")
         {
             curLanguage = "cn";
-            // Chinese is applied at once, but English is only applied when the screen closes.
-            DBMgr.instance.gameConfig.ChangeLan("cn");
             skinTransform.Find("Language/BtnEnglish/Background").gameObject.SetActive(false);
             skinTransform.Find("Language/BtnChinese/Background").gameObject.SetActive(true);
             skinTransform.Find("Language/BtnEnglish/Label").GetComponent<UILabel>().color = new Color(1f, 1f, 1f, 1f);

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using ENUMS;
 using Xunit;
@@ -23,6 +24,22 @@ public class DataTests
         Play.Start(true);
         Assert.Equal(777, DBMgr.instance.userData.cash);
         Assert.Equal("cn", DBMgr.instance.gameConfig.language);
+    }
+
+    [Fact]
+    public void TablesKeepTheirDotDecimalsOnACommaLocale()
+    {
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            Play.Start();
+            Assert.Equal(1.5f, DBMgr.instance.scenarioModels[1].mScenarioTemplate.goldProduce[1]);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 
     [Fact]
