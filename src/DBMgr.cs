@@ -923,8 +923,8 @@ public class DBMgr
 	{
 		Log.Debug("读取剧本辅助配置文件");
 
-		TextAsset count = PoolMgr.instance.Load<TextAsset>("profiles/difficult");
-		string json = count.ToString();
+		TextAsset difficult = PoolMgr.instance.Load<TextAsset>("profiles/difficult");
+		string json = difficult.ToString();
 		Dictionary<string, List<ScenarioInfoProfile>> srcData = JsonMapper.ToObject<Dictionary<string, List<ScenarioInfoProfile>>>(json);
 		if (srcData == null || !srcData.ContainsKey("difficult"))
 		{
@@ -1093,8 +1093,8 @@ public class DBMgr
 	{
 		Log.Debug("读取建筑数据配置文件");
 
-		TextAsset achieve = PoolMgr.instance.Load<TextAsset>("profiles/buildings");
-		string json = achieve.ToString();
+		TextAsset buildings = PoolMgr.instance.Load<TextAsset>("profiles/buildings");
+		string json = buildings.ToString();
 		Dictionary<string, List<BuildingProfile>> srcData = JsonMapper
 			.ToObject<Dictionary<string, List<BuildingProfile>>>(json);
 		if (srcData == null || !srcData.ContainsKey("buildings"))

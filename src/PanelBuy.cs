@@ -35,7 +35,7 @@ public class PanelBuy : PanelBase {
         lblBuildingName = skinTransform.Find("PanelTittle/Name").GetComponent<UILabel>();
         lblBuildingPrice = skinTransform.Find("BtnGameCoin/Label/Num").GetComponent<UILabel>();
         lblCash = skinTransform.Find("PanelTittle/GameCoin/Label").GetComponent<UILabel>();
-        buildingId = SceneLogin.instance.budingID;
+        buildingId = SceneLogin.instance.buildingId;
         ShowInfo();
         EffectInit();
     }
@@ -95,16 +95,16 @@ public class PanelBuy : PanelBase {
         else if (click.name == "BtnGameCoin")
         {
             SoundMgr.instance.PlayClip(skinTransform.gameObject, "sound_btn_normal");
-            int averagePrice = (int)DBMgr.instance.buildingTemplates[buildingId].price;
+            int price = (int)DBMgr.instance.buildingTemplates[buildingId].price;
             int userCash = DBMgr.instance.userData.cash;
-			if (userCash < averagePrice)
+			if (userCash < price)
             {
                 TipsMgr.Instance.ShowTips(TipsType.TipsText, DBMgr.instance.GetStrByName("CODE_SceneLogin_BalanceH"),1f);//余额不足
             }
             else
             {
                 //余额充足
-                UnityEngine.Debug.Log("购买成功，cost = " + averagePrice + " id = " + buildingId);
+                UnityEngine.Debug.Log("购买成功，cost = " + price + " id = " + buildingId);
                 GameMgr.instance.UnLockBuilding(buildingId);
 
                 ShowSuccess();
@@ -123,7 +123,7 @@ public class PanelBuy : PanelBase {
     /// </summary>
     private void ClosePanel()
     {
-        SceneLogin.instance.ScenceShow();
+        SceneLogin.instance.SceneShow();
         Close();
     }
     /// <summary>
@@ -158,41 +158,41 @@ public class PanelBuy : PanelBase {
         }
 
     }
-    private void TipsAllbubingBuy()
+    private void TipsAllBuildingBuy()
     {
     }
     private void ShowSuccess()
     {
         //显示解锁成功特效
-        for (int i = 0; i < SceneLogin.instance.noUnilock.Count; i++)
+        for (int i = 0; i < SceneLogin.instance.lockedBuildings.Count; i++)
         {
-            if (SceneLogin.instance.noUnilock[i].name == SceneLogin.instance.nameShow.text)
+            if (SceneLogin.instance.lockedBuildings[i].name == SceneLogin.instance.nameShow.text)
             {
                 unlockEffect.SetActive(true);
                 unlockEffect.transform.Find("ji neng jiesuo").GetComponent<ParticleSystem>().Play();
                 //音效
                 SoundMgr.instance.PlayClip(skinTransform.gameObject, "sound_panelcity_skill_unlock");
                 //进行界面显示
-                SceneLogin.instance.BuySuccess(SceneLogin.instance.noUnilock[i]);
+                SceneLogin.instance.BuySuccess(SceneLogin.instance.lockedBuildings[i]);
                 string str = DBMgr.instance.GetStrByName("CODE_BudingBuy_Islock");
-                string red = "";
-                if (SceneLogin.instance.noUnilock[i].groupId == 1)
+                string coloredName = "";
+                if (SceneLogin.instance.lockedBuildings[i].groupId == 1)
                 {
-                    red = "\n[008AFFFF]" + SceneLogin.instance.noUnilock[i].name;
+                    coloredName = "\n[008AFFFF]" + SceneLogin.instance.lockedBuildings[i].name;
                 }
-                else if (SceneLogin.instance.noUnilock[i].groupId == 2)
+                else if (SceneLogin.instance.lockedBuildings[i].groupId == 2)
                 {
-                    red = "\n[FBFF00FF]" + SceneLogin.instance.noUnilock[i].name;
+                    coloredName = "\n[FBFF00FF]" + SceneLogin.instance.lockedBuildings[i].name;
                 }
-                else if (SceneLogin.instance.noUnilock[i].groupId == 3)
+                else if (SceneLogin.instance.lockedBuildings[i].groupId == 3)
                 {
-                    red = "\n[FF4747FF]" + SceneLogin.instance.noUnilock[i].name;
+                    coloredName = "\n[FF4747FF]" + SceneLogin.instance.lockedBuildings[i].name;
                 }
                 else
                 {
-                    red = "\n[008AFFFF]" + SceneLogin.instance.noUnilock[i].name;
+                    coloredName = "\n[008AFFFF]" + SceneLogin.instance.lockedBuildings[i].name;
                 }
-                str += red;
+                str += coloredName;
                 TipsMgr.Instance.ShowTips(TipsType.TipsText, str,2f);
 
                 StartCoroutine(UnlockIcon(1.8f,i));
@@ -218,14 +218,14 @@ public class PanelBuy : PanelBase {
 
         yield return new WaitForSeconds(time);
         sprBuildingIcon.spriteName = DBMgr.instance.buildingTemplates[buildingId].icon;
-        SceneLogin.instance.noUnilock.Remove(SceneLogin.instance.noUnilock[i]);
+        SceneLogin.instance.lockedBuildings.Remove(SceneLogin.instance.lockedBuildings[i]);
     }
     //解锁全部
     private IEnumerator UnlockAllIcon(float time)
     {
         yield return new WaitForSeconds(time);
         sprBuildingIcon.spriteName = DBMgr.instance.buildingTemplates[buildingId].icon;
-        SceneLogin.instance.noUnilock.Clear();
+        SceneLogin.instance.lockedBuildings.Clear();
         SceneLogin.instance.Buyall();
         
     }
@@ -233,8 +233,8 @@ public class PanelBuy : PanelBase {
     {
         IAPMgr.instance.IAPEvent -= OnIAPSuccess;
         
-        Log.Debug("OnIAPSuccess sceneId = " + SceneLogin.instance.scenceID);
-        if (SceneLogin.instance.scenceID != 0)
+        Log.Debug("OnIAPSuccess scenarioId = " + SceneLogin.instance.scenarioId);
+        if (SceneLogin.instance.scenarioId != 0)
         {
             ShowSuccess();
             lblCash.text = DBMgr.instance.userData.cash.ToString();
@@ -253,28 +253,28 @@ public class PanelBuy : PanelBase {
             if(DBMgr.instance.userData.unlockBuildings.Contains(data.typeId)==false)
             {   
                 SceneLogin.instance.BuySuccess(data);
-                string red;
+                string coloredName;
                 if (data.groupId == 1)
                 {
-                    red = "\n[008AFFFF]" + data.name;
+                    coloredName = "\n[008AFFFF]" + data.name;
                     
                 }
                 else if (data.groupId == 2)
                 {
-                    red = "\n[FBFF00FF]" + data.name;
+                    coloredName = "\n[FBFF00FF]" + data.name;
                     
                 }
                 else if (data.groupId == 3)
                 {
-                    red = "\n[FF4747FF]" + data.name;
+                    coloredName = "\n[FF4747FF]" + data.name;
                     
                 }
                 else
                 {
-                    red = "\n[008AFFFF]" + data.name;
+                    coloredName = "\n[008AFFFF]" + data.name;
                     
                 }
-                str += red;
+                str += coloredName;
             }
         }
         lblCash.text = DBMgr.instance.userData.cash.ToString();

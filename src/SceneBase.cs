@@ -11,8 +11,8 @@ public class SceneBase : UIBase {
     /// <summary>
     /// Stores into _args, which this class's args returns, before Init runs the hooks.
     /// </summary>
-    public virtual void OnInit(params object[] agrs) {
-        this._args = agrs;
+    public virtual void OnInit(params object[] args) {
+        this._args = args;
         Init();
     }
 	

@@ -7,9 +7,9 @@ using UnityEngine;
 /// </summary>
 public class SceneLogin : SceneBase {
     public static SceneLogin instance;
-    public uint scenceID;
-    public uint budingID;
-    public List<BuildingTemplate> noUnilock = new List<BuildingTemplate>();
+    public uint scenarioId;
+    public uint buildingId;
+    public List<BuildingTemplate> lockedBuildings = new List<BuildingTemplate>();
     public UILabel nameShow;
 
     protected override void OnInitSkin() {
@@ -24,10 +24,10 @@ public class SceneLogin : SceneBase {
         foreach (ScenarioModel scenario in DBMgr.instance.scenarioModels.Values) {
             if (scenario.mScenarioTemplate.order < order) {
                 order = scenario.mScenarioTemplate.order;
-                scenceID = scenario.mScenarioTemplate.typeId;
+                scenarioId = scenario.mScenarioTemplate.typeId;
             }
         }
-        foreach (uint id in DBMgr.instance.scenarioModels[scenceID].mScenarioTemplate.selectableBuildings) {
+        foreach (uint id in DBMgr.instance.scenarioModels[scenarioId].mScenarioTemplate.selectableBuildings) {
             BuildingTemplate building = DBMgr.instance.buildingTemplates[id];
             GameObject button = PoolMgr.instance.CreateGameObject("NewUI/Common/BuildingElement", false);
             button.name = "Building" + id;
@@ -35,7 +35,7 @@ public class SceneLogin : SceneBase {
             bool locked = IsLocked(id);
             button.GetComponent<UISprite>().spriteName = building.icon + (locked ? "_unlock" : "");
             if (locked) {
-                noUnilock.Add(building);
+                lockedBuildings.Add(building);
             }
         }
         nameShow = skinTransform.Find("NameShow").GetComponent<UILabel>();
@@ -49,23 +49,23 @@ public class SceneLogin : SceneBase {
         base.OnClick(click);
         Log.Debug("click " + click.name);
         if (click.name.StartsWith("Building")) {
-            budingID = uint.Parse(click.name.Substring("Building".Length));
-            nameShow.text = DBMgr.instance.buildingTemplates[budingID].name;
-            if (IsLocked(budingID)) {
+            buildingId = uint.Parse(click.name.Substring("Building".Length));
+            nameShow.text = DBMgr.instance.buildingTemplates[buildingId].name;
+            if (IsLocked(buildingId)) {
                 OnHiding();
                 PanelMgr.Instance.ShowPanel(PanelType.PanelBuy);
             }
         }
         else if (click.name == "BtnStart") {
             // Level 0 with the given buildings and the unlocked selectable ones, up to selectableNum.
-            ScenarioTemplate scenario = DBMgr.instance.scenarioModels[scenceID].mScenarioTemplate;
+            ScenarioTemplate scenario = DBMgr.instance.scenarioModels[scenarioId].mScenarioTemplate;
             List<uint> buildings = new List<uint>(scenario.givenBuildings);
             foreach (uint id in scenario.selectableBuildings) {
                 if (!IsLocked(id) && buildings.Count < scenario.givenBuildings.Count + scenario.selectableNum) {
                     buildings.Add(id);
                 }
             }
-            GameMgr.instance.StartCoroutine(GameMgr.instance.CreateNewGame(scenceID, 0, buildings));
+            GameMgr.instance.StartCoroutine(GameMgr.instance.CreateNewGame(scenarioId, 0, buildings));
         }
         else if (click.name == "BtnContinue" && DBMgr.instance.IfExistSave()) {
             DBMgr.instance.LoadData();
@@ -76,7 +76,7 @@ public class SceneLogin : SceneBase {
         }
     }
 
-    public void ScenceShow() {
+    public void SceneShow() {
         NGUITools.SetActive(gameObject, true);
     }
 
@@ -88,7 +88,7 @@ public class SceneLogin : SceneBase {
     }
 
     public void Buyall() {
-        foreach (uint id in DBMgr.instance.scenarioModels[scenceID].mScenarioTemplate.selectableBuildings) {
+        foreach (uint id in DBMgr.instance.scenarioModels[scenarioId].mScenarioTemplate.selectableBuildings) {
             BuySuccess(DBMgr.instance.buildingTemplates[id]);
         }
     }

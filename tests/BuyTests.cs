@@ -37,7 +37,7 @@ public class BuyTests
         screen = Play.Screen();
         Assert.DoesNotContain("PanelBuy", screen);
         Assert.Contains("Building1003 [building_1003] <click>", screen);
-        Assert.DoesNotContain(SceneLogin.instance.noUnilock, b => b.typeId == 1003);
+        Assert.DoesNotContain(SceneLogin.instance.lockedBuildings, b => b.typeId == 1003);
     }
 
     [Fact]
@@ -82,6 +82,6 @@ public class BuyTests
         Assert.Contains("Label \"All buildings unlocked:\\n[008AFFFF]Embassy\\n[FBFF00FF]Spy Agency\\n[FF4747FF]Bank\"", Play.Screen());
         Engine.Step(2);
         Assert.Contains("Building1004 [building_1004] <click>", Play.Screen());
-        Assert.Empty(SceneLogin.instance.noUnilock);
+        Assert.Empty(SceneLogin.instance.lockedBuildings);
     }
 }
