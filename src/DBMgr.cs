@@ -120,11 +120,9 @@ public class DBMgr
 		LoadScenarioList();
 		// 读取建筑数据
 		Log.Debug("读取建筑配置");
-		buildingTemplates = new Dictionary<uint, BuildingTemplate>();
 		buildingTemplates = LoadBuildingTemplates();
 		// 读取技能数据
 		Log.Debug("读取技能配置");
-		skillTemplates = new Dictionary<uint, SkillTemplate>();
 		skillTemplates = LoadSkillTemplates();
 		// 读取成就数据
 		Log.Debug("读取成就配置");
@@ -768,7 +766,6 @@ public class DBMgr
 			template.minimapCountry = item.minimapCountry;
 			template.typeId = uint.Parse(item.typeId);
 			template.name = item.name;
-			template.name = item.name;
 			template.image = item.image;
 			// If the color string fails to parse, TryParseHtmlString leaves template.color at its
 			// default rather than throwing.
@@ -1079,7 +1076,7 @@ public class DBMgr
 			{
 				// Targets are parsed as unsigned integers and then widened to float. A decimal or
 				// negative target throws.
-				template.target.Add((float)uint.Parse(s));
+				template.target.Add(uint.Parse(s));
 			}
 
 			outData.Add(template.typeId, template);
@@ -1475,9 +1472,7 @@ public class DBMgr
 			for (int j = 0; j < GameMgr.instance.playerData.buildingList[i].skillList.Count; j++)
 			{
 				SaveSkillProfile skill = new SaveSkillProfile();
-				skill = new SaveSkillProfile();
-				SkillTemplate t = GameMgr.instance.playerData.buildingList[i].skillList[j].templateData;
-				skill.typeId = t.typeId.ToString();
+				skill.typeId = GameMgr.instance.playerData.buildingList[i].skillList[j].templateData.typeId.ToString();
 
 
 				skill.isEnabled = GameMgr.instance.playerData.buildingList[i].skillList[j]
@@ -1609,8 +1604,7 @@ public class DBMgr
 				SaveHistoryDataProfile item = new SaveHistoryDataProfile();
 				item.isCd = historyData.isCd.ToString();
 				item.cdFinishTime = historyData.cdFinishTime.ToString();
-				HistoryTemplate temp = historyData.templateData;
-				item.typeId = temp.typeId.ToString();
+				item.typeId = historyData.templateData.typeId.ToString();
 				shpm.historyData.Add(item);
 			}
 

@@ -208,8 +208,8 @@ public class PanelBuy : PanelBase {
             unlockEffect = UnityEngine.Object.Instantiate(unlockEffect);
             unlockEffect.SetActive(false);
             unlockEffect.transform.parent = sprBuildingIcon.transform;
-            unlockEffect.transform.localPosition = new Vector3(0, 0, 0);
-            unlockEffect.transform.localScale = new Vector3(1, 1, 1);
+            unlockEffect.transform.localPosition = Vector3.zero;
+            unlockEffect.transform.localScale = Vector3.one;
         }
     }
     //解锁过后显示解锁后的建筑图标
